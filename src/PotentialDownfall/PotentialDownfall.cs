@@ -16,7 +16,7 @@ namespace PotentialDownfall
 		private bool unlockAll = true;
 		private readonly Dictionary<string, RemappedItemDef> remappedItems = new Dictionary<string, RemappedItemDef>()
 		{
-			{ "AACanon", new RemappedItemDef("anti hair canon", "shoot down the little bitch") },
+			{ "AACannon", new RemappedItemDef("anti hair canon", "shoot down the little bitch") },
 			{ "AdaptiveArmor", new RemappedItemDef("healthy good boy", "no mom, im not a dog, im a man dog\na mog, if you will") },
 			{ "AlienHead", new RemappedItemDef("gimmie sum head", "head me or die", "he gave head and die") },
 			{ "ArmorPlate", new RemappedItemDef("0 fucking damage", "HAHAHAHAHAHAHAHA") },
@@ -36,7 +36,7 @@ namespace PotentialDownfall
 			{ "BoostAttackSpeed", new RemappedItemDef("back speed", "something something land swimming in the olympics") },
 			{ "BoostDamage", new RemappedItemDef("bamage", "bam, mage") },
 			{ "BoostEquipmentRecharge", new RemappedItemDef("does this even exist?", "i thought it was called fuel cell") },
-			{ "BoostHP", new RemappedItemDef("is this a <style=cIsUtility>pearl</style>", "probably not") },
+			{ "BoostHp", new RemappedItemDef("is this a <style=cIsUtility>pearl</style>", "probably not") },
 			{ "BossDamageBonus", new RemappedItemDef("bullet", "bullet") },
 			{ "BounceNearby", new RemappedItemDef("sentient MEAT", "GAAAAAH WHAT AM I FIGHTING FOR BLAAAAAA") },
 			{ "BurnNearby", new RemappedItemDef("everything is on fire", "help") },
@@ -48,7 +48,7 @@ namespace PotentialDownfall
 			{ "CritGlasses", new RemappedItemDef("red", "i see fields of red\nred roses, too\nand i think to myself\ni see red") },
 			{ "CritHeal", new RemappedItemDef("fuck off", "im not even real") },
 			{ "Crowbar", new RemappedItemDef("wow, gordon freeman", "sometimes, i dream about cheese") },
-			{ "CutHP", new RemappedItemDef("i dont even have a name yet", ":(") },
+			{ "CutHp", new RemappedItemDef("i dont even have a name yet", ":(") },
 			{ "Dagger", new RemappedItemDef("stebbin tiem", "chop") },
 			{ "DeathMark", new RemappedItemDef("fan-o-war", "its the stupid bat that does <style=cIsDamage>2</style> damage") },
 			{ "DrizzlePlayerHelper", new RemappedItemDef("only losers play on drizzle", "bitch") },
