@@ -13,29 +13,29 @@ namespace PotentialDownfall
 		{
 		}
 
-		public RemappedEquipmentDef(string n)
+		public RemappedEquipmentDef(string name)
 		{
-			name = n;
+			this.name = name;
 		}
 
-		public RemappedEquipmentDef(string n, string d)
+		public RemappedEquipmentDef(string name, string description)
 		{
-			name = n;
-			description = d;
+			this.name = name;
+			this.description = description;
 		}
 
-		public RemappedEquipmentDef(string n, string d, string l)
+		public RemappedEquipmentDef(string name, string description, string lore)
 		{
-			name = n;
-			description = d;
-			lore = l;
+			this.name = name;
+			this.description = description;
+			this.lore = lore;
 		}
 
-		public RemappedEquipmentDef(string n, string d, string l, string t)
+		public RemappedEquipmentDef(string name, string description, string lore, string t)
 		{
-			name = n;
-			description = d;
-			lore = l;
+			this.name = name;
+			this.description = description;
+			this.lore = lore;
 		}
 	}
 }

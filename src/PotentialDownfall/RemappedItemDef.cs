@@ -13,29 +13,29 @@ namespace PotentialDownfall
 		{
 		}
 
-		public RemappedItemDef(string n)
+		public RemappedItemDef(string name)
 		{
-			name = n;
+			this.name = name;
 		}
 
-		public RemappedItemDef(string n, string d)
+		public RemappedItemDef(string name, string description)
 		{
-			name = n;
-			description = d;
+			this.name = name;
+			this.description = description;
 		}
 
-		public RemappedItemDef(string n, string d, string l)
+		public RemappedItemDef(string name, string description, string lore)
 		{
-			name = n;
-			description = d;
-			lore = l;
+			this.name = name;
+			this.description = description;
+			this.lore = lore;
 		}
 
-		public RemappedItemDef(string n, string d, string l, string t)
+		public RemappedItemDef(string name, string description, string lore, string t)
 		{
-			name = n;
-			description = d;
-			lore = l;
+			this.name = name;
+			this.description = description;
+			this.lore = lore;
 		}
 	}
 }
