@@ -60,10 +60,3 @@ namespace BepInEx.Logging
 		}
 	}
 }
-
-namespace BepInEx.Configuration
-{
-	public class ConfigFile
-	{
-	}
-}

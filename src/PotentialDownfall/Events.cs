@@ -1,8 +1,5 @@
-using BepInEx;
-using BepInEx.Configuration;
 using MonoMod.RuntimeDetour.HookGen;
 using RoR2;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace PotentialDownfall

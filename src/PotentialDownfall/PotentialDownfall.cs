@@ -1,9 +1,6 @@
 using BepInEx;
-using BepInEx.Configuration;
-using MonoMod.RuntimeDetour;
 using RoR2;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace PotentialDownfall
 {
